@@ -212,7 +212,7 @@ namespace SuperHot_MultiProfileManager
             string sDir = string.Empty;
             foreach (var sFolder in asFolders)
             {
-                sDir = sFolder.Substring(sFolder.LastIndexOf('\\') + 1);
+                sDir = Path.GetFileName(sFolder);
 
                 if (sDir == "SUPERHOT")
                 {
@@ -359,33 +359,31 @@ namespace SuperHot_MultiProfileManager
                 return;
             }
 
-            // Unlike the VR handler, this collision check runs before an empty active name is
-            // asked for, so with no stored name it tests the folder "SUPERHOT_" itself.
-            if (Directory.Exists(sUserFolder + @"\SUPERHOT_" + sActive))
-            {
-                StringBuilder sbConfirm = new StringBuilder();
-                sbConfirm.Append("Something seems to have gone wrong. The active profile appears to already have it's inactive slot taken.");
-                sbConfirm.Append(Environment.NewLine);
-                sbConfirm.Append("Invalid Target: ");
-                sbConfirm.Append(sUserFolder);
-                sbConfirm.Append(@"\SUPERHOT_");
-                sbConfirm.Append(sActive);
-                sbConfirm.Append(Environment.NewLine);
-                sbConfirm.Append(Environment.NewLine);
-                sbConfirm.Append("Should I try moving the current profile to \"");
-                sbConfirm.Append(sActive);
-                sbConfirm.Append("2\"?");
-
-                DialogResult dr = MessageBox.Show(sbConfirm.ToString(), "Continue?", MessageBoxButtons.YesNo);
-                if (dr != DialogResult.Yes)
-                    return;
-                sActive += "2";
-            }
             if (bRegGameExist)
             {
                 if (sActive.Length == 0)
                 {
                     sActive = Microsoft.VisualBasic.Interaction.InputBox("The current profile doesn't appear to have a name. What would you like to call this profile?", "Current Profile Name", "Original", -1, -1);
+                }
+                if (Directory.Exists(sUserFolder + @"\SUPERHOT_" + sActive))
+                {
+                    StringBuilder sbConfirm = new StringBuilder();
+                    sbConfirm.Append("Something seems to have gone wrong. The active profile appears to already have it's inactive slot taken.");
+                    sbConfirm.Append(Environment.NewLine);
+                    sbConfirm.Append("Invalid Target: ");
+                    sbConfirm.Append(sUserFolder);
+                    sbConfirm.Append(@"\SUPERHOT_");
+                    sbConfirm.Append(sActive);
+                    sbConfirm.Append(Environment.NewLine);
+                    sbConfirm.Append(Environment.NewLine);
+                    sbConfirm.Append("Should I try moving the current profile to \"");
+                    sbConfirm.Append(sActive);
+                    sbConfirm.Append("2\"?");
+
+                    DialogResult dr = MessageBox.Show(sbConfirm.ToString(), "Continue?", MessageBoxButtons.YesNo);
+                    if (dr != DialogResult.Yes)
+                        return;
+                    sActive += "2";
                 }
 
                 // The live save folder is parked under the active name; this must happen before
