@@ -17,6 +17,7 @@ namespace SuperHot_MultiProfileManager.Tests
         // test.runsettings starts the run with HOME on a scratch folder, so this is the save
         // folder that FormMain reads.
         private static readonly string sTeam = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "AppData", "LocalLow", "SUPERHOT_Team");
+        private static readonly string[] asButtons = new[] { "btnReg_ActivateSelected", "btnReg_NewProfile", "btnVR_ActivateSelected", "btnVR_NewProfile" };
         private readonly List<string> lsDialogs = new List<string>();
         private FormMain form;
 
@@ -236,7 +237,7 @@ namespace SuperHot_MultiProfileManager.Tests
                     Get<ListBox>("listProfilesVR").SelectedItem = "W";
                     Get<TextBox>("txtReg_NewProfile").Text = "Fresh";
                     Get<TextBox>("txtVR_NewProfile").Text = "Fresh";
-                    foreach (var sButton in new[] { "btnReg_ActivateSelected", "btnReg_NewProfile", "btnVR_ActivateSelected", "btnVR_NewProfile" })
+                    foreach (var sButton in asButtons)
                         Run(() => Get<Button>(sButton).PerformClick());
                 }
                 finally
@@ -255,7 +256,7 @@ namespace SuperHot_MultiProfileManager.Tests
         {
             MakeSaves(null);
             Start();
-            foreach (var sButton in new[] { "btnReg_ActivateSelected", "btnReg_NewProfile", "btnVR_ActivateSelected", "btnVR_NewProfile" })
+            foreach (var sButton in asButtons)
                 Run(() => Get<Button>(sButton).PerformClick());
 
             Assert.Equal(5, lsDialogs.Count);
