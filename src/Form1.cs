@@ -278,16 +278,18 @@ namespace SuperHot_MultiProfileManager
                 return;
             }
 
-            if (bVRGameExist)
+            if (bVRGameExist || Directory.Exists(sUserFolder + @"\SUPERHOT_VR"))
             {
                 if (sActive.Length == 0)
                 {
                     sActive = Microsoft.VisualBasic.Interaction.InputBox("The current profile doesn't appear to have a name. What would you like to call this profile?", "Current Profile Name", "Original", -1, -1);
+                    if (sActive.Length == 0)
+                        return;
                 }
                 // If a parked folder already has the active name, the live folder is renamed with
-                // a "2" suffix instead, e.g. "Original" becomes "Original2". Only one suffix is
-                // tried, so a second collision makes the move throw.
-                if (Directory.Exists(sUserFolder + @"\SUPERHOT_VR_" + sActive))
+                // a "2" suffix instead, e.g. "Original" becomes "Original2"; each further
+                // collision asks again and adds another "2".
+                while (Directory.Exists(sUserFolder + @"\SUPERHOT_VR_" + sActive))
                 {
                     StringBuilder sbConfirm = new StringBuilder();
                     sbConfirm.Append("Something seems to have gone wrong. The active profile appears to already have it's inactive slot taken.");
@@ -359,13 +361,15 @@ namespace SuperHot_MultiProfileManager
                 return;
             }
 
-            if (bRegGameExist)
+            if (bRegGameExist || Directory.Exists(sUserFolder + @"\SUPERHOT"))
             {
                 if (sActive.Length == 0)
                 {
                     sActive = Microsoft.VisualBasic.Interaction.InputBox("The current profile doesn't appear to have a name. What would you like to call this profile?", "Current Profile Name", "Original", -1, -1);
+                    if (sActive.Length == 0)
+                        return;
                 }
-                if (Directory.Exists(sUserFolder + @"\SUPERHOT_" + sActive))
+                while (Directory.Exists(sUserFolder + @"\SUPERHOT_" + sActive))
                 {
                     StringBuilder sbConfirm = new StringBuilder();
                     sbConfirm.Append("Something seems to have gone wrong. The active profile appears to already have it's inactive slot taken.");
@@ -393,7 +397,7 @@ namespace SuperHot_MultiProfileManager
             }
 
             // This rename succeeds only when no "SUPERHOT" folder exists, which the park step
-            // above ensures whenever bRegGameExist was true.
+            // above ensures whenever a live folder was known or found.
             Directory.Move(sUserFolder + @"\SUPERHOT_" + sNewActive, sUserFolder + @"\SUPERHOT");
             bRegGameExist = true;
             joProfiles["SUPERHOT_Active"] = sNewActive;
@@ -473,13 +477,15 @@ namespace SuperHot_MultiProfileManager
             string sActive = FileEditing.GetJSONSetting(joProfiles, "SUPERHOT_VR_Active");
             string sNewActive = txtVR_NewProfile.Text;
 
-            if (bVRGameExist)
+            if (bVRGameExist || Directory.Exists(sUserFolder + @"\SUPERHOT_VR"))
             {
                 if (sActive.Length == 0)
                 {
                     sActive = Microsoft.VisualBasic.Interaction.InputBox("The current profile doesn't appear to have a name. What would you like to call this profile?", "Current Profile Name", "Original", -1, -1);
+                    if (sActive.Length == 0)
+                        return;
                 }
-                if (Directory.Exists(sUserFolder + @"\SUPERHOT_VR_" + sActive))
+                while (Directory.Exists(sUserFolder + @"\SUPERHOT_VR_" + sActive))
                 {
                     StringBuilder sbConfirm = new StringBuilder();
                     sbConfirm.Append("Something seems to have gone wrong. The active profile appears to already have it's inactive slot taken.");
@@ -503,8 +509,8 @@ namespace SuperHot_MultiProfileManager
                 Directory.Move(sUserFolder + @"\SUPERHOT_VR", sUserFolder + @"\SUPERHOT_VR_" + sActive);
                 listProfilesVR.Items.Add(sActive);
 
-                // No live VR folder remains after parking, so the next activation skips the park
-                // step; the game is left to create a fresh save folder.
+                // No live VR folder remains after parking; the game is left to create a fresh
+                // save folder, which the next activation finds on disk and parks.
                 bVRGameExist = false;
             }
 
@@ -550,13 +556,15 @@ namespace SuperHot_MultiProfileManager
             string sActive = FileEditing.GetJSONSetting(joProfiles, "SUPERHOT_Active");
             string sNewActive = txtReg_NewProfile.Text;
 
-            if (bRegGameExist)
+            if (bRegGameExist || Directory.Exists(sUserFolder + @"\SUPERHOT"))
             {
                 if (sActive.Length == 0)
                 {
                     sActive = Microsoft.VisualBasic.Interaction.InputBox("The current profile doesn't appear to have a name. What would you like to call this profile?", "Current Profile Name", "Original", -1, -1);
+                    if (sActive.Length == 0)
+                        return;
                 }
-                if (Directory.Exists(sUserFolder + @"\SUPERHOT_" + sActive))
+                while (Directory.Exists(sUserFolder + @"\SUPERHOT_" + sActive))
                 {
                     StringBuilder sbConfirm = new StringBuilder();
                     sbConfirm.Append("Something seems to have gone wrong. The active profile appears to already have it's inactive slot taken.");
@@ -579,8 +587,8 @@ namespace SuperHot_MultiProfileManager
 
                 Directory.Move(sUserFolder + @"\SUPERHOT", sUserFolder + @"\SUPERHOT_" + sActive);
                 listProfilesReg.Items.Add(sActive);
-                // After parking, no "SUPERHOT" folder exists, so the game starts a new save and
-                // later activations skip the park step.
+                // After parking, no "SUPERHOT" folder exists, so the game starts a new save,
+                // which later activations find on disk and park.
                 bRegGameExist = false;
             }
 

@@ -165,7 +165,7 @@ namespace SuperHot_MultiProfileManager.Tests
         [InlineData("SUPERHOT_VR", "VR")]
         public void NewProfile_ParksLiveSaveAndRecordsNewName(string sLive, string sSide)
         {
-            MakeSaves("{\"" + sLive + "_Active\": \"A\"}", sLive);
+            MakeSaves("{\"" + sLive + "_Active\": \"A\"}", sLive, sLive + "_B");
             Start();
             Get<TextBox>("txt" + sSide + "_NewProfile").Text = "Fresh";
             Run(() => Get<Button>("btn" + sSide + "_NewProfile").PerformClick());
@@ -175,6 +175,14 @@ namespace SuperHot_MultiProfileManager.Tests
             Assert.Equal("Fresh", Active(sLive));
             Assert.Equal("Active: Fresh (New Game)", Get<Label>("lbl" + sSide + "_Active").Text);
             Assert.Empty(lsDialogs);
+
+            // The game then makes a new live save, which the next activation parks as "Fresh".
+            Directory.CreateDirectory(Path.Combine(sTeam, sLive));
+            File.WriteAllText(Path.Combine(sTeam, sLive, "from.txt"), "played");
+            Get<ListBox>("listProfiles" + sSide).SelectedItem = "B";
+            Run(() => Get<Button>("btn" + sSide + "_ActivateSelected").PerformClick());
+            Assert.Equal("played", SaveIn(sLive + "_Fresh"));
+            Assert.Equal(sLive + "_B", SaveIn(sLive));
         }
 
         [Fact]
