@@ -87,13 +87,11 @@ namespace SuperHot_MultiProfileManager
                 return new JObject();
             try
             {
-                var OP = JObject.Parse(oJSON.ToString());
-                return OP;
+                return JObject.Parse(oJSON.ToString());
             }
             catch
             {
-                var sErr = "A JSON Object provided was not reconized as correctly formated JSON.";
-                throw new Exception(sErr);
+                throw new Exception("A JSON Object provided was not reconized as correctly formated JSON.");
             }
         }
 
@@ -103,13 +101,11 @@ namespace SuperHot_MultiProfileManager
                 return new JArray();
             try
             {
-                var OP = JArray.Parse(oJSON.ToString());
-                return OP;
+                return JArray.Parse(oJSON.ToString());
             }
             catch
             {
-                var sErr = "A JSON JArray provided was not reconized as correctly formated JSON.";
-                throw new Exception(sErr);
+                throw new Exception("A JSON JArray provided was not reconized as correctly formated JSON.");
             }
         }
 
