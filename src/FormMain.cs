@@ -435,8 +435,8 @@ namespace SuperHot_MultiProfileManager
                 tb.Text = "New Profile Name";
             else
             {
-                var sbRgx = new Regex("[^a-zA-Z0-9 -]");
-                tb.Text = sbRgx.Replace(tb.Text, "_");
+                var rgxInvalidChars = new Regex("[^a-zA-Z0-9 -]");
+                tb.Text = rgxInvalidChars.Replace(tb.Text, "_");
             }
         }
 
